@@ -14,8 +14,8 @@ public class CostumeCtrl : MonoBehaviour
         _rect.localPosition = new Vector2(0,_rect.localPosition.y);
     }
   
-    public void PanelSetActive(bool active)
+    public void PanelSetActive(bool _setActive)
     {
-        transform.gameObject.SetActive(active);
+        transform.gameObject.SetActive(_setActive);
     }
 }

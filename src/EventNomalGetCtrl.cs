@@ -25,10 +25,10 @@ public class EventNomalGetCtrl : MonoBehaviour
         _rect.localPosition = Vector2.zero;
     }
 
-    public void PanelSetActive(bool active)
+    public void PanelSetActive(bool _setActive)
     {
-        transform.gameObject.SetActive(active);
-        if (active)
+        transform.gameObject.SetActive(_setActive);
+        if (_setActive)
         {
             // Each activation grants an item at once.
             GetItem();

@@ -51,10 +51,10 @@ public class EventRareGetCtrl : MonoBehaviour
         _rect.localPosition = Vector2.zero;
     }
 
-    public void PanelSetActive(bool active)
+    public void PanelSetActive(bool _setActive)
     {
-        transform.gameObject.SetActive(active);
-        if (active) 
+        transform.gameObject.SetActive(_setActive);
+        if (_setActive)
         {
             _buttonAds.gameObject.SetActive(true);
 

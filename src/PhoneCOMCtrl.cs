@@ -1,0 +1,6 @@
+/// <summary>
+/// A panel that CGameNaviManager opens and closes.
+/// </summary>
+public class PhoneCOMCtrl : CostumeCtrl
+{
+}
