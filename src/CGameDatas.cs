@@ -135,7 +135,7 @@ public class DataOption
 [System.Serializable]
 public class DataCoolTime
 {
-    public List<DataCoolTimeList> items;
+    public List<DataCoolTimeList> items = new List<DataCoolTimeList>();
 }
 
 [System.Serializable]
