@@ -89,6 +89,8 @@ public class CGameManager1 : MonoBehaviour
 		_orgfwTickCount = _fwTickCount;
 		SetFeverCount();
 		StartCoroutine(SaveDataCoroutine());
+		StartCoroutine(TickDownFever());
+		StartCoroutine(TickDownWarning());
 	}
 
 	private void StartTickCoroutine()
@@ -669,6 +671,7 @@ public class CGameManager1 : MonoBehaviour
 			_feverPoint += 1f / _orgfwTickCount * 100f * 0.01f;
 			_feverScript.FillSetting();
 			SetFeverText(_tempfwTickCount, _orgfwTickCount);
+			WarningUp();
 		}
 		// The tap counter resets only once it reaches the target, even while fever is active.
 		if (_tempfwTickCount >= _orgfwTickCount)
