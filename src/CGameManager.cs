@@ -93,7 +93,7 @@ public class CGameManager : MonoBehaviour
 
     void LoadGameData()
     {
-        // The keys have no default, so a first run starts gold, dia and both gold rates at 0.
+        // The keys have no default, so a first run starts gold and dia at 0.
         _gold = PlayerPrefs.GetInt("Gold");
         _goldText.text = _gold.ToString();
 
@@ -101,8 +101,9 @@ public class CGameManager : MonoBehaviour
         _diaText.text = _dia.ToString();
 
 
-        _clickGoldUp = PlayerPrefs.GetInt("ClickGoldUp");
-        _autoGoldUp = PlayerPrefs.GetInt("AutoGoldUp");
+        // The gold rates fall back to the inspector values, as the warning keys below do.
+        _clickGoldUp = PlayerPrefs.GetInt("ClickGoldUp", _clickGoldUp);
+        _autoGoldUp = PlayerPrefs.GetInt("AutoGoldUp", _autoGoldUp);
 
         _warningValue = PlayerPrefs.GetInt("WarningValue");
         _warningSlider.value = _warningValue;
@@ -153,15 +154,14 @@ public class CGameManager : MonoBehaviour
 
     private void WarningColorControl()
     {
-        // This is integer division. Any max from 100 to 199 gives a factor of 1, so the result
-        // equals _warningValue. A max below 100 gives 0.
-        float fWarningValuePersent = (_warningValue * (_maxWarningValue / 100));
+        // The gauge's fill in percent of its max.
+        float fWarningValuePersent = (_warningValue * 100f / _maxWarningValue);
 
-        if (fWarningValuePersent >= (fWarningValuePersent * 90))
+        if (fWarningValuePersent >= 90)
         {
             _warningSliderColor.color = Color.red;
         }
-        else if (fWarningValuePersent >= (fWarningValuePersent * 90))
+        else if (fWarningValuePersent >= 80)
         {
             _warningSliderColor.color = new Color(255, 100, 0, 255);
         }
