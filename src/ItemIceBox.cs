@@ -76,7 +76,9 @@ public class ItemIceBox : MonoBehaviour
     }
     void UsedItem()
     {
-        
+        _gameManager.SetTickBonuse(_itemInfo.tickBonusPoint, _itemInfo.tickBonusPercent, _itemInfo.tickBonusTime);
+        _gameManager.SetClickBonuse(_itemInfo.clickBonusPoint, _itemInfo.clickBonusPercent);
+        _gameManager.UseItem(_useTimePanel, _useCoolTime, _coolTime, gameObject.name);
     }
 
     void IsButtonUsed(Button btn , bool active)

@@ -69,12 +69,7 @@ public class ItemPet : MonoBehaviour
         if (!_isAds)
         {
             _gameManager.GoldImport(-calculatPrice(_itemInfo.level));
-            // The level is raised before PetLevelUp, so the game manager receives the new level.
-            _itemInfo.level += 1;
-            _gameManager.PetLevelUp(_itemInfo);
-            ShowLevelText(_itemInfo.level);
-            // The label now shows the cost of the next level.
-            textPrice.text = calculatPrice(_itemInfo.level).ToString();
+            LevelUp();
         }
         else 
         {
@@ -86,8 +81,19 @@ public class ItemPet : MonoBehaviour
     void HandleShowResult(ShowResult result)
     {
         if (result == ShowResult.Finished)
-        { 
+        {
+            LevelUp();
         }
+    }
+
+    void LevelUp()
+    {
+        // The level is raised before PetLevelUp, so the game manager receives the new level.
+        _itemInfo.level += 1;
+        _gameManager.PetLevelUp(_itemInfo);
+        ShowLevelText(_itemInfo.level);
+        // The label now shows the cost of the next level.
+        textPrice.text = calculatPrice(_itemInfo.level).ToString();
     }
 
     void IsButtonUsed(Button btn, bool active)

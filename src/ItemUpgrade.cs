@@ -71,12 +71,7 @@ public class ItemUpgrade : MonoBehaviour
         if (!_isAds)
         {
             _gameManager.GoldImport(-calculatPrice(_itemInfo.level));
-            // The level is raised before MachineLevelUp, so the new level is what gets stored.
-            _itemInfo.level += 1;
-            _gameManager.MachineLevelUp(_itemInfo);
-            ShowLevelText(_itemInfo.level);
-            // The label now shows the cost of the next level.
-            textPrice.text = calculatPrice(_itemInfo.level).ToString();
+            LevelUp();
         }
         else 
         {
@@ -88,8 +83,19 @@ public class ItemUpgrade : MonoBehaviour
     void HandleShowResult(ShowResult result)
     {
         if (result == ShowResult.Finished)
-        { 
+        {
+            LevelUp();
         }
+    }
+
+    void LevelUp()
+    {
+        // The level is raised before MachineLevelUp, so the new level is what gets stored.
+        _itemInfo.level += 1;
+        _gameManager.MachineLevelUp(_itemInfo);
+        ShowLevelText(_itemInfo.level);
+        // The label now shows the cost of the next level.
+        textPrice.text = calculatPrice(_itemInfo.level).ToString();
     }
 
     void IsButtonUsed(Button btn, bool active)
