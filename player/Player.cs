@@ -155,7 +155,7 @@ public static class Player
             }
             if (image != null && image.enabled)
             {
-                shown.Add("image " + (image.sprite == null ? "-" : image.sprite.name) + " fill " + image.fillAmount.ToString("0.##") + " color " + image.color);
+                shown.Add("image " + (image.sprite == null ? "-" : image.sprite.name) + " fill " + image.fillAmount.ToString("0.##") + (image.color.Equals(Color.white) ? string.Empty : " color " + image.color));
             }
             if (slider != null)
             {
