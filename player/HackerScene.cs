@@ -1,9 +1,7 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 
 public static partial class Scenes
@@ -184,23 +182,9 @@ public static partial class Scenes
 
         PhoneSettingCtrl phoneSetting = Add<PhoneSettingCtrl>("PhoneSettingPanel", null);
         PhoneEMPCtrl phoneEMP = Add<PhoneEMPCtrl>("PhoneEMPPanel", null);
-        ItemEMP emp = Add<ItemEMP>("EMP", phoneEMP.transform);
-        emp._itemImage = Picture("EMPImage", emp.transform, "EMP");
-        emp._itemNameText = Label("EMPName", emp.transform, "EMP");
-        emp._itemNewPanel = newItem;
-        emp._buttonPrice = Btn("EMPBuyButton", emp.transform, emp.BtnItemBuy);
-        emp._price = 3000;
-        emp._idx = 1;
-        emp._bonus.tickBonusPoint = 10;
+        OneTimeItem<ItemEMP>("EMP", phoneEMP.transform, newItem)._bonus.tickBonusPoint = 10;
         PhoneLOLCtrl phoneLOL = Add<PhoneLOLCtrl>("PhoneLOLPanel", null);
-        ItemLOL lol = Add<ItemLOL>("LOL", phoneLOL.transform);
-        lol._itemImage = Picture("LOLImage", lol.transform, "LOL");
-        lol._itemNameText = Label("LOLName", lol.transform, "LOL");
-        lol._itemNewPanel = newItem;
-        lol._buttonPrice = Btn("LOLBuyButton", lol.transform, lol.BtnItemBuy);
-        lol._price = 3000;
-        lol._idx = 1;
-        lol._bonus.clickBonusPercent = 50f;
+        OneTimeItem<ItemLOL>("LOL", phoneLOL.transform, newItem)._bonus.clickBonusPercent = 50f;
         PhoneCOMCtrl phoneCOM = Add<PhoneCOMCtrl>("PhoneCOMPanel", null);
         IceBoxCtrl iceBox = Add<IceBoxCtrl>("IceBoxPanel", null);
         QuitCtrl quit = Add<QuitCtrl>("QuitPanel", null);
@@ -247,6 +231,21 @@ public static partial class Scenes
         Set(item, "_calculatPrice", growth);
         Set(item, "_levelText", Label(item.name + "Level", item.transform));
         Set(item, "_priceButtonText", Label(item.name + "Price", item._buttonPrice.transform));
+        return item;
+    }
+
+    /// <summary>
+    /// ItemEMP and ItemLOL declare their fields alike.
+    /// </summary>
+    static T OneTimeItem<T>(string name, Transform panel, ItemNweGetCtrl newItem) where T : MonoBehaviour, new()
+    {
+        T item = Add<T>(name, panel);
+        Set(item, "_itemImage", Picture(name + "Image", item.transform, name));
+        Set(item, "_itemNameText", Label(name + "Name", item.transform, name));
+        Set(item, "_itemNewPanel", newItem);
+        Set(item, "_buttonPrice", Btn(name + "BuyButton", item.transform, Handler(item, "BtnItemBuy")));
+        Set(item, "_price", 3000.0);
+        Set(item, "_idx", 1);
         return item;
     }
 
