@@ -113,8 +113,8 @@ public class GoldTests : GameTest
         {
             Game._fwTickCount = 100;
             Game._fwTickPoint = 0.2f;
-            Game._feverDownTime = 0.1f;
-            Game._warningDownTime = 0.1f;
+            Game._feverDownTime = 0.3f;
+            Game._warningDownTime = 0.3f;
         });
         TapUntil("KeyboardButton", () => Get<Image>("WarningGauge").fillAmount > 0f);
         Assert.True(Get<Image>("FeverGauge").fillAmount > 0f);
