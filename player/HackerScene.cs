@@ -115,18 +115,8 @@ public static partial class Scenes
             usedConsums[i]._setItem = usedConsums[i ^ 1];
         }
 
-        EventNomalGetCtrl eventNomal = Add<EventNomalGetCtrl>("EventNomalGetPanel", null);
-        eventNomal._itemImages = Picture("EventNomalItemImage", eventNomal.transform, null);
-        eventNomal._itemTexts = Label("EventNomalItemText", eventNomal.transform);
-        eventNomal._itemSprites = consumSprites;
-        eventNomal._itemnames = consumNames;
-        eventNomal._consum = consums;
-        EventRareGetCtrl eventRare = Add<EventRareGetCtrl>("EventRareGetPanel", null);
-        eventRare._itemImages = Picture("EventRareItemImage", eventRare.transform, null);
-        eventRare._itemTexts = Label("EventRareItemText", eventRare.transform);
-        eventRare._itemSprites = consumSprites;
-        eventRare._itemnames = consumNames;
-        eventRare._consum = consums;
+        EventNomalGetCtrl eventNomal = EventPanel<EventNomalGetCtrl>("EventNomal", consumSprites, consumNames, consums);
+        EventRareGetCtrl eventRare = EventPanel<EventRareGetCtrl>("EventRare", consumSprites, consumNames, consums);
         eventRare._buttonAds = Btn("EventRareAdsButton", eventRare.transform, eventRare.BtnAds);
 
         UpgradeCtrl upgrade = Add<UpgradeCtrl>("UpgradePanel", null);
@@ -247,6 +237,20 @@ public static partial class Scenes
         Set(item, "_price", 3000.0);
         Set(item, "_idx", 1);
         return item;
+    }
+
+    /// <summary>
+    /// EventNomalGetCtrl and EventRareGetCtrl declare their fields alike.
+    /// </summary>
+    static T EventPanel<T>(string name, Sprite[] sprites, string[] names, ItemConsum1[] consums) where T : MonoBehaviour, new()
+    {
+        T panel = Add<T>(name + "GetPanel", null);
+        Set(panel, "_itemImages", Picture(name + "ItemImage", panel.transform, null));
+        Set(panel, "_itemTexts", Label(name + "ItemText", panel.transform));
+        Set(panel, "_itemSprites", sprites);
+        Set(panel, "_itemnames", names);
+        Set(panel, "_consum", consums);
+        return panel;
     }
 
     /// <summary>
