@@ -69,14 +69,17 @@ public class Item : MonoBehaviour
         btn.interactable = active;
     }
 
+    /// <summary>
+    /// The stat that the level after this one gives.
+    /// </summary>
     public int GetStatAdd(int stat, int level)
     {
-        return stat * level;
+        return stat * (level + 1);
     }
 
     public float GetStatAdd(float stat, int level)
     {
-        return stat * level;
+        return stat * (level + 1);
     }
 
     /// <summary>

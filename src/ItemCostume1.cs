@@ -54,7 +54,7 @@ public class ItemCostume1 : Item
             isBtnShow = false;
             IsButtonUsed(_buttonAds, isBtnShow);
             _priceButtonText.text = "MAX LV";
-            // At max level the stat shown is one level lower than the stored level.
+            // At max level, with no next level, the stat shown is the stored level's.
             ShowStatText(_levelInfo.level - 1);
         }
         else

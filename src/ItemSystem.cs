@@ -33,7 +33,7 @@ public class ItemSystem : Item
     void Update()
     {
         // A _maxLevel of 0 or less means there is no cap. At the cap, both buttons are disabled
-        // and the stats are shown for one level below.
+        // and the stats are shown for the current level.
         if (_maxLevel <= _levelInfo.level && _maxLevel > 0)
         {
             isBtnShow = false;

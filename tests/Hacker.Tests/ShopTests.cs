@@ -32,12 +32,12 @@ public class ShopTests : GameTest
         Start();
         Tap("UpgradeButton", "Machine1PriceButton");
         Assert.Equal("115원", TextOf("Machine1Price"));
-        Assert.Equal(0, Datas._dataUser.clickBonusPoint);
+        Assert.Equal(5, Datas._dataUser.clickBonusPoint);
+        Assert.Equal("클릭 골드 +10", TextOf("Machine1Stat"));
         Tap("Machine1PriceButton");
         Assert.Equal("133원", TextOf("Machine1Price"));
         Assert.Equal(1000000 - 100 - 115, Gold);
-        Assert.Equal(5, Datas._dataUser.clickBonusPoint);
-        Assert.Equal("클릭 골드 +10", TextOf("Machine1Stat"));
+        Assert.Equal(15, Datas._dataUser.clickBonusPoint);
 
         Tap("Machine2PriceButton", "Machine3PriceButton", "Machine4PriceButton");
         Assert.Equal("MAX LV", TextOf("Machine4Price"));
@@ -94,6 +94,7 @@ public class ShopTests : GameTest
         Tap("CostumeButton");
         Assert.True(Shown("Costume3Cover"));
         Assert.StartsWith("00:00:5", TextOf("Costume3CoolTime"));
+        Assert.Equal("Costume3AdsButton is covered", Player.Tap("Costume3AdsButton"));
         Assert.True(Shown("Character2"));
         Assert.Equal(10, Game.GetImportGold("Tick"));
     }
