@@ -57,7 +57,7 @@ public static partial class Scenes
             ClassicItem<ItemPet>("ClassicPet" + kind, store.transform, isAds ? 12 : 11, 300, isAds);
             ItemIceBox ice = ClassicItem<ItemIceBox>("IceBox" + kind, iceBox.transform, 0, 200, isAds);
             ice._itemInfo.clickBonusPoint = 1;
-            ice._useTimePanel = Obj(ice.name + "Cover", ice.transform, false);
+            ice._useTimePanel = Picture(ice.name + "Cover", ice.transform, null, false).gameObject;
             ice._useCoolTime = Label(ice.name + "CoolTime", ice._useTimePanel.transform);
             ice._coolTime = 30;
         }

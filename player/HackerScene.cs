@@ -261,7 +261,7 @@ public static partial class Scenes
         ItemCostume1 item = ShopItem<ItemCostume1>("Costume", panel, newItem, idx, itemName, price, growth, isAds);
         item._buttonChange = Btn(item.name + "ChangeButton", item.transform, item.BtnButtonChangeCostume);
         item._changeCoverPanel = Label(item.name + "Equipped", item.transform, "착용 중").gameObject;
-        item._usedCoverPanel = Obj(item.name + "Cover", item.transform, false);
+        item._usedCoverPanel = Picture(item.name + "Cover", item.transform, null, false).gameObject;
         item._usedTimeText = Label(item.name + "CoolTime", item._usedCoverPanel.transform);
         item._coolTime = 60;
         return item;

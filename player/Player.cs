@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
+using System.Linq;
 using System.Text;
 using System.Threading;
 using UnityEngine;
@@ -127,8 +128,29 @@ public static class Player
         {
             return name + " can't be tapped now";
         }
+        if (IsCovered(target))
+        {
+            return name + " is covered";
+        }
         button.onClick.Invoke();
         return null;
+    }
+
+    /// <summary>
+    /// Whether an active object holding an Image lies over it: a later sibling of it or of one of
+    /// its parents, as Unity draws later siblings on top and its raycast stops at the first Image.
+    /// </summary>
+    static bool IsCovered(GameObject target)
+    {
+        for (Transform place = target.transform; place != null; place = place.parent)
+        {
+            List<GameObject> siblings = Engine.objects.FindAll(o => o.transform.parent == place.parent);
+            if (siblings.Skip(siblings.IndexOf(place.gameObject) + 1).Any(o => o.activeInHierarchy && o.GetComponent<Image>() != null))
+            {
+                return true;
+            }
+        }
+        return false;
     }
 
     /// <summary>
