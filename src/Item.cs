@@ -83,7 +83,7 @@ public class Item : MonoBehaviour
     }
 
     /// <summary>
-    /// A line for each bonus that is not zero at that level.
+    /// A line for each bonus that GetStatAdd gives for that level, where it is not zero.
     /// </summary>
     public void ShowStatText(int level)
     {
