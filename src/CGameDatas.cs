@@ -280,7 +280,8 @@ public class CGameDatas : MonoBehaviour
             _dataUser.CTboxEventTime = _firstCostume._bonus.boxEventTime;
 
 
-
+            // The user file was written above before the bonus was copied, so it is written again.
+            DataSave("DataUser", _dataUser);
             DataSave("DataCostume", _dataCostume);
         }
 

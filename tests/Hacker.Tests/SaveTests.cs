@@ -24,6 +24,9 @@ public class SaveTests : GameTest
         Assert.True(costume.isSet);
         Assert.Equal(2, Datas._dataUser.CTclickBonusPoint);
         Assert.True(Shown("Character1"));
+        // Killed before its first autosave: the next start loads what the first one wrote.
+        Start();
+        Assert.Equal(2, Datas._dataUser.CTclickBonusPoint);
 
         Datas._dataMachine.minusFeverCount = 3;
         Restart();
