@@ -305,7 +305,8 @@ public class CGameDatas : MonoBehaviour
     }
 
     /// <summary>
-    /// Runs after Awake has loaded DataPet and DataUser.
+    /// Runs after Awake has loaded DataPet and DataUser. Each pet's level is the least percent
+    /// bonus of its kind.
     /// </summary>
     void Start()
     {
@@ -318,7 +319,7 @@ public class CGameDatas : MonoBehaviour
                 //CLICK
                 if (info.idx == 1)
                 {
-                    if (info.level < _dataUser.clickBonusPercent)
+                    if (info.level > _dataUser.clickBonusPercent)
                     {
                         _dataUser.clickBonusPercent = info.level;
                     }
@@ -327,7 +328,7 @@ public class CGameDatas : MonoBehaviour
                 //TICK
                 if (info.idx == 2)
                 {
-                    if (info.level < _dataUser.tickBonusPercent)
+                    if (info.level > _dataUser.tickBonusPercent)
                     {
                         _dataUser.tickBonusPercent = info.level;
                     }

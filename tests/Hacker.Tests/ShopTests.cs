@@ -66,6 +66,10 @@ public class ShopTests : GameTest
         Tap("Pet2AdsButton");
         Assert.True(Shown("PetCat"));
         Assert.Equal(15, Game.GetImportGold("Tick"));
+        Tap("PhoneButton", "PhoneLOLButton", "LOLBuyButton");
+        Restart();
+        Assert.Equal(50f, Datas._dataUser.clickBonusPercent);
+        Assert.Equal(1f, Datas._dataUser.tickBonusPercent);
     }
 
     [Fact]
