@@ -690,7 +690,8 @@ public class CGameManager1 : MonoBehaviour
 		// one whole unit.
 		num += Math.Ceiling(gold);
 		ShowTotalGold(num);
-		PlayerPrefs.SetString("totalGold", num.ToString());
+		// "R" keeps every digit, where the default form rounds to 15 of them.
+		PlayerPrefs.SetString("totalGold", num.ToString("R"));
 	}
 
 	private void ClickImport()
@@ -839,26 +840,20 @@ public class CGameManager1 : MonoBehaviour
 		string[] array = new string[5] { string.Empty, "만", "억", "조", "경" };
 		double num = gold;
 		string text = string.Empty;
-		// Number of 4-digit groups, taken from the length of the default string form. For
+		// Number of 4-digit groups, taken from the length of the fixed-point string form. For
 		// 123456789 that is 9 characters, so 3 groups.
-		int num2 = (int)Math.Ceiling((double)(num.ToString().Length * 0.25f));
+		int num2 = (int)Math.Ceiling((double)(num.ToString("F0").Length * 0.25f));
 		double num3 = num;
 		for (int i = 0; i < num2; i++)
 		{
-			// Each pass shifts four digits past the decimal point. The fraction part is that group
-			// and the truncated part carries on. For 123456789 the groups come out as 6789, 2345,
-			// then 1, which prints as "1억2345만6789".
-			double num4 = num3 * 0.0001;
-			string text2 = string.Empty;
-			num3 = Math.Truncate(num4);
-			// A group whose digits are all zero has no fraction part, so it and its unit are left
-			// out of the text.
-			if (num4.ToString().Split('.').Length > 1)
+			// Each pass takes the lowest four digits as the group and the rest carries on. For
+			// 123456789 the groups come out as 6789, 2345, then 1, which prints as "1억2345만6789".
+			double num4 = num3 % 10000.0;
+			num3 = (num3 - num4) / 10000.0;
+			// A group whose digits are all zero is left out of the text, with its unit.
+			if (num4 > 0.0)
 			{
-				text2 = num4.ToString().Split('.')[1];
-				// The fraction's trailing zeros are lost in ToString, so padding to four digits
-				// restores them. ".5" becomes 5000, not 5.
-				text = int.Parse(text2.PadRight(4, '0')) + array[i] + text;
+				text = num4 + array[i] + text;
 			}
 		}
 		_goldText.text = "$" + text;

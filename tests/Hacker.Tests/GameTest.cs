@@ -48,7 +48,7 @@ public abstract class GameTest : IDisposable
     /// </summary>
     protected static void SavedGold(double gold)
     {
-        PlayerPrefs.SetString("totalGold", gold.ToString());
+        PlayerPrefs.SetString("totalGold", gold.ToString("R"));
     }
 
     protected static void Restart()

@@ -17,6 +17,11 @@ public class GoldTests : GameTest
         Assert.Equal("+12", popUp.GetComponent<Text>().text);
         Assert.Equal("GoldAnimPos", popUp.transform.parent.gameObject.name);
         Assert.True(Get<AudioSource>("TypingSound").isPlaying);
+
+        SavedGold(1234567890123456);
+        Tap("KeyboardButton");
+        Assert.Equal(1234567890123468, Gold);
+        Assert.Equal("$1234조5678억9012만3468", TextOf("GoldText"));
     }
 
     [Fact]
