@@ -13,8 +13,9 @@ public class EventNomalGetCtrl : MonoBehaviour
     protected CGameManager1 _gameManager;
     DataConsumCount _consumInfo = new DataConsumCount();
 
-    // Start is called before the first frame update
-    void Start()
+    // Awake runs as soon as the panel is first active, so the manager is found before GetItem
+    // even when init hid the panel before its first frame.
+    void Awake()
     {
         _gameManager = GameObject.Find("GameManager").GetComponent<CGameManager1>();
     }

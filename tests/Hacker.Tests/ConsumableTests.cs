@@ -10,7 +10,8 @@ public class ConsumableTests : GameTest
     [Fact]
     public void EventPanelsGrantRandomConsumablesTheRareOnesOnlyAfterAFinishedVideo()
     {
-        Start();
+        // Unity may start the navigation manager first, which hides the panel before its Start.
+        Start(() => Get<EventNomalGetCtrl>("EventNomalGetPanel").init());
         Tap("EventNomalButton");
         Assert.True(Shown("EventNomalGetPanel"));
         int owned = Owned;
