@@ -67,9 +67,6 @@ public class CGameManager1 : MonoBehaviour
 		_feverScript = gameObject.GetComponent<CFeverLED>();
 		// Adding 0 shows the saved total on screen without changing it.
 		GoldImport(0.0);
-		// The first tick waits one full tick interval. The tick interval is read here, after the
-		// costume bonus is applied, but this call is scheduled first.
-		Invoke("StartTickCoroutine", GetTickBaseTime());
 		_soundScript.BackGroundSound();
 		DataBonus dataBonus = new DataBonus();
 		dataBonus.tickBonusPoint = _gameDatas._dataUser.CTtickBonusPoint;
@@ -82,6 +79,8 @@ public class CGameManager1 : MonoBehaviour
 		dataBonus.boxEventTime = _gameDatas._dataUser.CTboxEventTime;
 		ChangeCostume(_gameDatas._dataCostume.SetIdx);
 		SetCostumeBonus(dataBonus, GetCostumeLevel(_gameDatas._dataCostume.SetIdx));
+		// The first tick waits one full tick interval, read after the costume bonus is applied.
+		Invoke("StartTickCoroutine", GetTickBaseTime());
 		MainSpriteMachine();
 		MainSpritePet();
 		// SetFeverCount on the next line overwrites this with the count lowered by the machine's
