@@ -82,6 +82,7 @@ public class CGameButtonManager : MonoBehaviour
         _iceBoxChoicePanel.SetActive(false);
 
         _storePanel.SetActive(false);
+        _storeChoicePanel.SetActive(false);
         _storeBuyPanel.SetActive(false);
 
         _emailPanel.SetActive(false);
