@@ -36,12 +36,13 @@ public class CIntro : MonoBehaviour
     {
         for(int i = 0; i <_pcPanel.Length; i++)
         {
-            for(float k = 0f; k <= 1f; k += 0.1f)
+            // Counted in whole steps, since adding 0.1f ten times passes 1 and skips the last.
+            for(int k = 0; k <= 10; k++)
             {
                 // Each step waits 0.02 s, so a panel fades in over about 0.2 s before the next
                 // starts.
                 yield return new WaitForSeconds(0.02f);
-                _pcPanel[i].color = new Color(_pcPanel[i].color.r, _pcPanel[i].color.g, _pcPanel[i].color.b, k);
+                _pcPanel[i].color = new Color(_pcPanel[i].color.r, _pcPanel[i].color.g, _pcPanel[i].color.b, k * 0.1f);
             }
         }
     }
