@@ -62,9 +62,9 @@ public class CGameManager1 : MonoBehaviour
 	{
 		_animScript = GameObject.Find("AnimationManager").GetComponent<CAnimationManager>();
 		_soundScript = GameObject.Find("TypingSoundManager").GetComponent<CSoundManager>();
-		GameObject gameObject = GameObject.Find("WarningAndFeverLEDManager");
-		_warningScript = gameObject.GetComponent<CWarningLED>();
-		_feverScript = gameObject.GetComponent<CFeverLED>();
+		GameObject ledManager = GameObject.Find("WarningAndFeverLEDManager");
+		_warningScript = ledManager.GetComponent<CWarningLED>();
+		_feverScript = ledManager.GetComponent<CFeverLED>();
 		// Adding 0 shows the saved total on screen without changing it.
 		GoldImport(0.0);
 		_soundScript.BackGroundSound();
@@ -137,34 +137,32 @@ public class CGameManager1 : MonoBehaviour
 
 	private void MainSpriteMachine()
 	{
-		int machineLevel = GetMachineLevel(1);
+		int computerLevel = GetMachineLevel(1);
 		// Above level 50 the computer sprite switches to its second variant.
-		if (machineLevel > 50 && !_spriteComputer[1].activeSelf)
+		if (computerLevel > 50 && !_spriteComputer[1].activeSelf)
 		{
 			_spriteComputer[0].SetActive(value: false);
 			_spriteComputer[1].SetActive(value: true);
 		}
 		// One server sprite is shown per started block of 10 levels, so level 15 shows 2, capped
 		// at the array length. Sprites are only turned on, never off.
-		double num = Math.Ceiling((double)GetMachineLevel(2) * 0.1);
-		int i = 0;
-		for (double num2 = num; i < num2 && i < _spriteServer.Length; i++)
+		double serverCount = Math.Ceiling(GetMachineLevel(2) * 0.1);
+		for (int i = 0; i < serverCount && i < _spriteServer.Length; i++)
 		{
 			_spriteServer[i].SetActive(value: true);
 		}
-		double num3 = Math.Ceiling((double)GetMachineLevel(3) * 0.1);
-		int j = 0;
-		for (double num4 = num3; j < num4 && j < _spriteSecurity.Length; j++)
+		double securityCount = Math.Ceiling(GetMachineLevel(3) * 0.1);
+		for (int i = 0; i < securityCount && i < _spriteSecurity.Length; i++)
 		{
-			_spriteSecurity[j].SetActive(value: true);
+			_spriteSecurity[i].SetActive(value: true);
 		}
-		int machineLevel2 = GetMachineLevel(4);
-		if (machineLevel2 > 0 && !_spriteGPS.activeSelf)
+		int gpsLevel = GetMachineLevel(4);
+		if (gpsLevel > 0 && !_spriteGPS.activeSelf)
 		{
 			_spriteGPS.SetActive(value: true);
 		}
-		int machineLevel3 = GetMachineLevel(5);
-		if (machineLevel3 > 0 && !_spriteInternet.activeSelf)
+		int internetLevel = GetMachineLevel(5);
+		if (internetLevel > 0 && !_spriteInternet.activeSelf)
 		{
 			_spriteInternet.SetActive(value: true);
 		}
@@ -172,13 +170,13 @@ public class CGameManager1 : MonoBehaviour
 
 	private void MainSpritePet()
 	{
-		int petLevel = GetPetLevel(1);
-		if (petLevel > 0 && !_spritePetDog.activeSelf)
+		int dogLevel = GetPetLevel(1);
+		if (dogLevel > 0 && !_spritePetDog.activeSelf)
 		{
 			_spritePetDog.SetActive(value: true);
 		}
-		int petLevel2 = GetPetLevel(2);
-		if (petLevel2 > 0 && !_spritePetCat.activeSelf)
+		int catLevel = GetPetLevel(2);
+		if (catLevel > 0 && !_spritePetCat.activeSelf)
 		{
 			_spritePetCat.SetActive(value: true);
 		}
@@ -196,16 +194,16 @@ public class CGameManager1 : MonoBehaviour
 
 	public double GetImportGold(string mode)
 	{
-		double num = 0.0;
+		double gold = 0.0;
 		if (mode == "Tick")
 		{
-			num = _tickBasePoint + _gameDatas._dataUser.tickBonusPoint + _costumeBonus.tickBonusPoint;
+			gold = _tickBasePoint + _gameDatas._dataUser.tickBonusPoint + _costumeBonus.tickBonusPoint;
 		}
 		else if (mode == "Click")
 		{
-			num = _clickBasePoint + _gameDatas._dataUser.clickBonusPoint + _costumeBonus.clickBonusPoint;
+			gold = _clickBasePoint + _gameDatas._dataUser.clickBonusPoint + _costumeBonus.clickBonusPoint;
 		}
-		return num;
+		return gold;
 	}
 
 	public float GetImportPercent(string mode)
@@ -239,16 +237,16 @@ public class CGameManager1 : MonoBehaviour
 
 	public double PointCalculat(double basePoint, float bonusePercent)
 	{
-		double num = basePoint;
+		double point = basePoint;
 		// The percent bonus is added on top of the base: 100 at 50% gives 150. During fever the
 		// result is then multiplied by _feverBonusPercent, not raised by a percentage, so 150 × 2
 		// gives 300.
-		num += num * ((double)bonusePercent * 0.01);
+		point += point * (bonusePercent * 0.01);
 		if (_feverBonusPercent > 0f && _feverState)
 		{
-			num *= (double)_feverBonusPercent;
+			point *= _feverBonusPercent;
 		}
-		return num;
+		return point;
 	}
 
 	public float GetWarningDurationTime()
@@ -300,31 +298,31 @@ public class CGameManager1 : MonoBehaviour
 		SetFeverText(0, _orgfwTickCount);
 	}
 
-	public void SetFeverCountData(int num)
+	public void SetFeverCountData(int count)
 	{
-		_gameDatas._dataMachine.minusFeverCount += num;
+		_gameDatas._dataMachine.minusFeverCount += count;
 	}
 
 	public double GetStartCoolTime(string _itemName)
 	{
-		double num = 0.0;
+		double leftTime = 0.0;
 		int i = 0;
 		for (int count = _gameDatas._dataCoolTime.items.Count; i < count; i++)
 		{
 			if (_gameDatas._dataCoolTime.items[i].name == _itemName)
 			{
 				DateTime startTime = _gameDatas._dataCoolTime.items[i].startTime;
-				TimeSpan t = DateTime.Now - startTime;
+				TimeSpan elapsed = DateTime.Now - startTime;
 				// The remaining seconds are measured from the wall-clock start time. The result is
 				// negative if the cooldown has already expired. The record is removed here, so
 				// each entry can be read this way only once, and 0 is returned if no entry is
 				// found.
-				num = _gameDatas._dataCoolTime.items[i].coolTime - t.TotalSeconds;
+				leftTime = _gameDatas._dataCoolTime.items[i].coolTime - elapsed.TotalSeconds;
 				DeleteCoolTimeData(_itemName);
 				break;
 			}
 		}
-		return num;
+		return leftTime;
 	}
 
 	public void DeleteCoolTimeData(string _itemName)
@@ -464,20 +462,20 @@ public class CGameManager1 : MonoBehaviour
 
 	public void ConsumCountUp(DataConsumCount info)
 	{
-		bool flag = false;
+		bool found = false;
 		int i = 0;
 		for (int count = _gameDatas._dataConsum.items.Count; i < count; i++)
 		{
 			if (_gameDatas._dataConsum.items[i].idx == info.idx)
 			{
 				_gameDatas._dataConsum.items[i].count = info.count;
-				flag = true;
+				found = true;
 				break;
 			}
 		}
 		// The stored count is replaced with info.count, not added to. An unknown idx is appended
 		// as a new entry.
-		if (!flag)
+		if (!found)
 		{
 			_gameDatas._dataConsum.items.Add(info);
 		}
@@ -485,18 +483,18 @@ public class CGameManager1 : MonoBehaviour
 
 	public void MachineLevelUp(DataMachineInfo info)
 	{
-		bool flag = false;
+		bool found = false;
 		int i = 0;
 		for (int count = _gameDatas._dataMachine.items.Count; i < count; i++)
 		{
 			if (_gameDatas._dataMachine.items[i].idx == info.idx)
 			{
 				_gameDatas._dataMachine.items[i].level = info.level;
-				flag = true;
+				found = true;
 				break;
 			}
 		}
-		if (!flag)
+		if (!found)
 		{
 			_gameDatas._dataMachine.items.Add(info);
 		}
@@ -520,18 +518,18 @@ public class CGameManager1 : MonoBehaviour
 
 	public void PetLevelUp(DataPetInfo info)
 	{
-		bool flag = false;
+		bool found = false;
 		int i = 0;
 		for (int count = _gameDatas._dataPet.items.Count; i < count; i++)
 		{
 			if (_gameDatas._dataPet.items[i].idx == info.idx)
 			{
 				_gameDatas._dataPet.items[i].level = info.level;
-				flag = true;
+				found = true;
 				break;
 			}
 		}
-		if (!flag)
+		if (!found)
 		{
 			_gameDatas._dataPet.items.Add(info);
 		}
@@ -555,18 +553,18 @@ public class CGameManager1 : MonoBehaviour
 
 	public void CostumeLevelUp(DataCostumeInfo info)
 	{
-		bool flag = false;
+		bool found = false;
 		int i = 0;
 		for (int count = _gameDatas._dataCostume.items.Count; i < count; i++)
 		{
 			if (_gameDatas._dataCostume.items[i].idx == info.idx)
 			{
 				_gameDatas._dataCostume.items[i].level = info.level;
-				flag = true;
+				found = true;
 				break;
 			}
 		}
-		if (!flag)
+		if (!found)
 		{
 			// A newly added costume starts unequipped. Only ChangeCostume marks a costume as set.
 			info.isSet = false;
@@ -611,14 +609,12 @@ public class CGameManager1 : MonoBehaviour
 
 	public void ChangeCostume(int idx)
 	{
-		int num = 0;
 		int i = 0;
 		for (int count = _gameDatas._dataCostume.items.Count; i < count; i++)
 		{
 			if (_gameDatas._dataCostume.items[i].idx == idx)
 			{
 				_gameDatas._dataCostume.items[i].isSet = true;
-				num = i;
 			}
 			else
 			{
@@ -627,7 +623,7 @@ public class CGameManager1 : MonoBehaviour
 		}
 		_gameDatas._dataCostume.SetIdx = idx;
 		int j = 0;
-		for (int num2 = _spriteCharacter.Length; j < num2; j++)
+		for (int count = _spriteCharacter.Length; j < count; j++)
 		{
 			_spriteCharacter[j].SetActive(value: false);
 		}
@@ -684,13 +680,13 @@ public class CGameManager1 : MonoBehaviour
 	{
 		// The total is kept only as a string in PlayerPrefs. Every call reads, adds and writes it
 		// back, so the stored string is the single source of truth.
-		double num = GetTotalGold();
+		double total = GetTotalGold();
 		// The amount is rounded up before it is added, so a fractional payout still adds at least
 		// one whole unit.
-		num += Math.Ceiling(gold);
-		ShowTotalGold(num);
+		total += Math.Ceiling(gold);
+		ShowTotalGold(total);
 		// "R" keeps every digit, where the default form rounds to 15 of them.
-		PlayerPrefs.SetString("totalGold", num.ToString("R"));
+		PlayerPrefs.SetString("totalGold", total.ToString("R"));
 	}
 
 	private void ClickImport()
@@ -836,23 +832,22 @@ public class CGameManager1 : MonoBehaviour
 			return;
 		}
 		// The unit table has five entries, so values over 20 digits would index past its end.
-		string[] array = new string[5] { string.Empty, "만", "억", "조", "경" };
-		double num = gold;
+		string[] units = { string.Empty, "만", "억", "조", "경" };
 		string text = string.Empty;
 		// Number of 4-digit groups, taken from the length of the fixed-point string form. For
 		// 123456789 that is 9 characters, so 3 groups.
-		int num2 = (int)Math.Ceiling((double)(num.ToString("F0").Length * 0.25f));
-		double num3 = num;
-		for (int i = 0; i < num2; i++)
+		int groupCount = (int)Math.Ceiling(gold.ToString("F0").Length * 0.25f);
+		double rest = gold;
+		for (int i = 0; i < groupCount; i++)
 		{
 			// Each pass takes the lowest four digits as the group and the rest carries on. For
 			// 123456789 the groups come out as 6789, 2345, then 1, which prints as "1억2345만6789".
-			double num4 = num3 % 10000.0;
-			num3 = (num3 - num4) / 10000.0;
+			double group = rest % 10000.0;
+			rest = (rest - group) / 10000.0;
 			// A group whose digits are all zero is left out of the text, with its unit.
-			if (num4 > 0.0)
+			if (group > 0.0)
 			{
-				text = num4 + array[i] + text;
+				text = group + units[i] + text;
 			}
 		}
 		_goldText.text = "$" + text;
