@@ -636,13 +636,13 @@ public class CGameManager1 : MonoBehaviour
 		// The costume's live bonus is its per-level values times the costume level, so level 3
 		// with 10% gives 30%.
 		_costumeBonus.tickBonusPoint = info.tickBonusPoint * level;
-		_costumeBonus.tickBonusPercent = info.tickBonusPercent * (float)level;
-		_costumeBonus.tickBonusTime = info.tickBonusTime * (float)level;
+		_costumeBonus.tickBonusPercent = info.tickBonusPercent * level;
+		_costumeBonus.tickBonusTime = info.tickBonusTime * level;
 		_costumeBonus.clickBonusPoint = info.clickBonusPoint * level;
-		_costumeBonus.clickBonusPercent = info.clickBonusPercent * (float)level;
-		_costumeBonus.feverBonusDurationTime = info.feverBonusDurationTime * (float)level;
-		_costumeBonus.warningBonusDurationTime = info.warningBonusDurationTime * (float)level;
-		_costumeBonus.boxEventTime = info.boxEventTime * (float)level;
+		_costumeBonus.clickBonusPercent = info.clickBonusPercent * level;
+		_costumeBonus.feverBonusDurationTime = info.feverBonusDurationTime * level;
+		_costumeBonus.warningBonusDurationTime = info.warningBonusDurationTime * level;
+		_costumeBonus.boxEventTime = info.boxEventTime * level;
 		// Only the per-level base values are stored in the user data. Start multiplies them by the
 		// saved level again.
 		_gameDatas._dataUser.CTtickBonusPoint = info.tickBonusPoint;
@@ -695,7 +695,7 @@ public class CGameManager1 : MonoBehaviour
 		float importPercent = GetImportPercent("Click");
 		if (ConsumClick > 0f)
 		{
-			importGold *= (double)ConsumClick;
+			importGold *= ConsumClick;
 		}
 		double gold = PointCalculat(importGold, importPercent);
 		GoldImport(gold);
@@ -768,7 +768,7 @@ public class CGameManager1 : MonoBehaviour
 			float basePercent = GetImportPercent("Tick");
 			if (ConsumTick > 0f)
 			{
-				baseGold *= (double)ConsumTick;
+				baseGold *= ConsumTick;
 			}
 			// A zero payout would only play sound and animation, so that frame is skipped.
 			if (baseGold <= 0.0)
