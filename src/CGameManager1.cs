@@ -306,8 +306,7 @@ public class CGameManager1 : MonoBehaviour
 	public double GetStartCoolTime(string _itemName)
 	{
 		double leftTime = 0.0;
-		int i = 0;
-		for (int count = _gameDatas._dataCoolTime.items.Count; i < count; i++)
+		for (int i = 0; i < _gameDatas._dataCoolTime.items.Count; i++)
 		{
 			if (_gameDatas._dataCoolTime.items[i].name == _itemName)
 			{
@@ -327,8 +326,7 @@ public class CGameManager1 : MonoBehaviour
 
 	public void DeleteCoolTimeData(string _itemName)
 	{
-		int i = 0;
-		for (int count = _gameDatas._dataCoolTime.items.Count; i < count; i++)
+		for (int i = 0; i < _gameDatas._dataCoolTime.items.Count; i++)
 		{
 			if (_gameDatas._dataCoolTime.items[i].name == _itemName)
 			{
@@ -388,8 +386,7 @@ public class CGameManager1 : MonoBehaviour
 	public bool GetIsEmp(int idx)
 	{
 		bool result = false;
-		int i = 0;
-		for (int count = _gameDatas._dataEmp.items.Count; i < count; i++)
+		for (int i = 0; i < _gameDatas._dataEmp.items.Count; i++)
 		{
 			if (_gameDatas._dataEmp.items[i] == idx)
 			{
@@ -408,8 +405,7 @@ public class CGameManager1 : MonoBehaviour
 	public bool GetIsLol(int idx)
 	{
 		bool result = false;
-		int i = 0;
-		for (int count = _gameDatas._dataLol.items.Count; i < count; i++)
+		for (int i = 0; i < _gameDatas._dataLol.items.Count; i++)
 		{
 			if (_gameDatas._dataLol.items[i] == idx)
 			{
@@ -428,8 +424,7 @@ public class CGameManager1 : MonoBehaviour
 	public bool GetIsCom(int idx)
 	{
 		bool result = false;
-		int i = 0;
-		for (int count = _gameDatas._dataCom.items.Count; i < count; i++)
+		for (int i = 0; i < _gameDatas._dataCom.items.Count; i++)
 		{
 			if (_gameDatas._dataCom.items[i] == idx)
 			{
@@ -448,8 +443,7 @@ public class CGameManager1 : MonoBehaviour
 	public int GetConsumCount(int idx)
 	{
 		int result = 0;
-		int i = 0;
-		for (int count = _gameDatas._dataConsum.items.Count; i < count; i++)
+		for (int i = 0; i < _gameDatas._dataConsum.items.Count; i++)
 		{
 			if (_gameDatas._dataConsum.items[i].idx == idx)
 			{
@@ -463,8 +457,7 @@ public class CGameManager1 : MonoBehaviour
 	public void ConsumCountUp(DataConsumCount info)
 	{
 		bool found = false;
-		int i = 0;
-		for (int count = _gameDatas._dataConsum.items.Count; i < count; i++)
+		for (int i = 0; i < _gameDatas._dataConsum.items.Count; i++)
 		{
 			if (_gameDatas._dataConsum.items[i].idx == info.idx)
 			{
@@ -484,8 +477,7 @@ public class CGameManager1 : MonoBehaviour
 	public void MachineLevelUp(DataMachineInfo info)
 	{
 		bool found = false;
-		int i = 0;
-		for (int count = _gameDatas._dataMachine.items.Count; i < count; i++)
+		for (int i = 0; i < _gameDatas._dataMachine.items.Count; i++)
 		{
 			if (_gameDatas._dataMachine.items[i].idx == info.idx)
 			{
@@ -504,8 +496,7 @@ public class CGameManager1 : MonoBehaviour
 	public int GetMachineLevel(int idx)
 	{
 		int result = 0;
-		int i = 0;
-		for (int count = _gameDatas._dataMachine.items.Count; i < count; i++)
+		for (int i = 0; i < _gameDatas._dataMachine.items.Count; i++)
 		{
 			if (_gameDatas._dataMachine.items[i].idx == idx)
 			{
@@ -519,8 +510,7 @@ public class CGameManager1 : MonoBehaviour
 	public void PetLevelUp(DataPetInfo info)
 	{
 		bool found = false;
-		int i = 0;
-		for (int count = _gameDatas._dataPet.items.Count; i < count; i++)
+		for (int i = 0; i < _gameDatas._dataPet.items.Count; i++)
 		{
 			if (_gameDatas._dataPet.items[i].idx == info.idx)
 			{
@@ -539,8 +529,7 @@ public class CGameManager1 : MonoBehaviour
 	public int GetPetLevel(int idx)
 	{
 		int result = 0;
-		int i = 0;
-		for (int count = _gameDatas._dataPet.items.Count; i < count; i++)
+		for (int i = 0; i < _gameDatas._dataPet.items.Count; i++)
 		{
 			if (_gameDatas._dataPet.items[i].idx == idx)
 			{
@@ -554,8 +543,7 @@ public class CGameManager1 : MonoBehaviour
 	public void CostumeLevelUp(DataCostumeInfo info)
 	{
 		bool found = false;
-		int i = 0;
-		for (int count = _gameDatas._dataCostume.items.Count; i < count; i++)
+		for (int i = 0; i < _gameDatas._dataCostume.items.Count; i++)
 		{
 			if (_gameDatas._dataCostume.items[i].idx == info.idx)
 			{
@@ -575,8 +563,7 @@ public class CGameManager1 : MonoBehaviour
 	public int GetCostumeLevel(int idx)
 	{
 		int result = 0;
-		int i = 0;
-		for (int count = _gameDatas._dataCostume.items.Count; i < count; i++)
+		for (int i = 0; i < _gameDatas._dataCostume.items.Count; i++)
 		{
 			if (_gameDatas._dataCostume.items[i].idx == idx)
 			{
@@ -590,8 +577,7 @@ public class CGameManager1 : MonoBehaviour
 	public bool GetCostumeisSet(int idx)
 	{
 		bool result = false;
-		int i = 0;
-		for (int count = _gameDatas._dataCostume.items.Count; i < count; i++)
+		for (int i = 0; i < _gameDatas._dataCostume.items.Count; i++)
 		{
 			if (_gameDatas._dataCostume.items[i].idx == idx)
 			{
@@ -609,8 +595,7 @@ public class CGameManager1 : MonoBehaviour
 
 	public void ChangeCostume(int idx)
 	{
-		int i = 0;
-		for (int count = _gameDatas._dataCostume.items.Count; i < count; i++)
+		for (int i = 0; i < _gameDatas._dataCostume.items.Count; i++)
 		{
 			if (_gameDatas._dataCostume.items[i].idx == idx)
 			{
@@ -622,8 +607,7 @@ public class CGameManager1 : MonoBehaviour
 			}
 		}
 		_gameDatas._dataCostume.SetIdx = idx;
-		int j = 0;
-		for (int count = _spriteCharacter.Length; j < count; j++)
+		for (int j = 0; j < _spriteCharacter.Length; j++)
 		{
 			_spriteCharacter[j].SetActive(value: false);
 		}
