@@ -782,7 +782,7 @@ public class CGameManager1 : MonoBehaviour
 			if (_feverPoint > 0f)
 			{
 				_feverPoint -= _fwTickPoint;
-				_feverPoint = ((!(_feverPoint < 0f)) ? _feverPoint : 0f);
+				_feverPoint = _feverPoint < 0f ? 0f : _feverPoint;
 			}
 			_feverScript.FillSetting();
 			yield return new WaitForSeconds(_feverDownTime);
@@ -801,7 +801,7 @@ public class CGameManager1 : MonoBehaviour
 			if (_warningPoint > 0f)
 			{
 				_warningPoint -= _fwTickPoint;
-				_warningPoint = ((!(_warningPoint < 0f)) ? _warningPoint : 0f);
+				_warningPoint = _warningPoint < 0f ? 0f : _warningPoint;
 			}
 			_warningScript.FillSetting();
 			yield return new WaitForSeconds(_warningDownTime);
