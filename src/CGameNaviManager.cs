@@ -165,13 +165,13 @@ public class CGameNaviManager : MonoBehaviour
 	/// </summary>
 	public void BtnPhoneHome()
 	{
-		bool flag = true;
-		while (flag)
+		bool phoneOpen = true;
+		while (phoneOpen)
 		{
-			string text = _listNav[_listNav.Count - 1];
-			if (text == "Phone")
+			string navi = _listNav[_listNav.Count - 1];
+			if (navi == "Phone")
 			{
-				flag = false;
+				phoneOpen = false;
 			}
 			BackSpace();
 		}
@@ -187,10 +187,10 @@ public class CGameNaviManager : MonoBehaviour
 			BtnQuitOpen();
 			return;
 		}
-		string text = _listNav[count - 1];
+		string navi = _listNav[count - 1];
 		// "Phone" is popped even when its name has no case here, so the stack and the panels can
 		// disagree.
-		switch (text)
+		switch (navi)
 		{
 		case "Phone":
 			_phoneCtrl.PanelSetActive(_setActive: false);
