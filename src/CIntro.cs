@@ -32,7 +32,7 @@ public class CIntro : MonoBehaviour
         StartCoroutine("LoadSceneCoroutine");
     }
 
-    IEnumerator PcAnimation()    //pc söK Ó¸
+    IEnumerator PcAnimation()
     {
         for(int i = 0; i <_pcPanel.Length; i++)
         {
