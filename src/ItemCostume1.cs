@@ -132,22 +132,22 @@ public class ItemCostume1 : Item
 
     private double calculatPrice(int level) 
     { 
-        double finalBonus = _price;
+        double finalPrice = _price;
         double calPrice = _calculatPrice * 0.01;
         for (int i = 0; i < level; i++)
         {
             // Compound growth: each level multiplies the price by (1 + _calculatPrice/100). With
             // _price 100 and _calculatPrice 10, level 2 costs 100 × 1.1 × 1.1 = 121.
-            finalBonus += (finalBonus * (calPrice));
+            finalPrice += (finalPrice * (calPrice));
         }
         
-        return Math.Ceiling(finalBonus);
+        return Math.Ceiling(finalPrice);
     }
 
     private void ShowBtnPrice() 
     {
-        double finalBonus = calculatPrice(_levelInfo.level);
-        string str = String.Format("{0:n0}", finalBonus);
+        double finalPrice = calculatPrice(_levelInfo.level);
+        string str = String.Format("{0:n0}", finalPrice);
         _priceButtonText.text = str + "원";
     }
 
